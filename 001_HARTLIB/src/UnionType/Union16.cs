@@ -486,8 +486,9 @@ namespace UnionType
         }
         public bool Equals(Union64 union64)
         {
+            // The stored values are compared: ulong's hash folds its two halves together.
             if (union64 == null) return false;
-            else return GetHashCode() == union64.GetHashCode();
+            else return _64bit_Data.ULong == union64._64bit_Data.ULong;
         }
         public override bool Equals(object obj)
         {
