@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using HARTLIB.HART;
-using UC_listView_Lib_Modbus;
 
 namespace Example
 {
@@ -27,7 +26,11 @@ namespace Example
             // The list is added first, so it fills what the bar and the labels leave.
             Controls.AddRange(new Control[] { Log, Bar, ResponseLabel, AddressLabel });
             Bar.Controls.Add(FrameBox);
-            AddButton("Send", () => Log.AddSendListViewItem(++SendNo, ReadFrame()));
+            AddButton("Send", () =>
+            {
+                byte[] Frame = ReadFrame();
+                Log.AddSendListViewItem(++SendNo, Frame);
+            });
             AddButton("Receive", Receive);
             AddButton("Save TX", () => Log.saveListViewItems(UC_listView_Lib_Modbus.UC_listView_Lib_Modbus.eBlock.Send));
             AddButton("Save RX", () => Log.saveListViewItems(UC_listView_Lib_Modbus.UC_listView_Lib_Modbus.eBlock.Receive));
