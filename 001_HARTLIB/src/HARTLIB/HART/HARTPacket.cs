@@ -10,7 +10,7 @@ namespace HARTLIB.HART
     {
         public byte Response1 { get; private set; }
         public byte Response2 { get; private set; }
-        public int DataCount { get; private set; }
+        public int DataCount => Data.Length;
         /// <summary>
         /// Data[0] is the first byte after the device status.
         /// </summary>
@@ -48,7 +48,6 @@ namespace HARTLIB.HART
 
             Response1 = Packet[Index + 1];
             Response2 = Packet[Index + 2];
-            DataCount = Count;
             Data = NewData;
         }
         /// <summary>
@@ -58,7 +57,6 @@ namespace HARTLIB.HART
         {
             Response1 = Packet.Response1;
             Response2 = Packet.Response2;
-            DataCount = Packet.DataCount;
             Data = (byte[])Packet.Data.Clone();
         }
     }
