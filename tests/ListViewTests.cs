@@ -28,6 +28,7 @@ public class ListViewTests
         Log.AddReceListViewItem(9, Frame);
         Assert.Equal("01 03 02", List(Log, "listView_Send").Items[1].SubItems[2].Text);
         Assert.Equal("01 03 02", List(Log, "listView_Rece").Items[1].SubItems[2].Text);
+        Assert.Equal("01 03 02", List(Log, "listView_Rece").Items[2].SubItems[2].Text);
         Assert.Equal(2, Log.getListViewCount(Control.eBlock.Send));
         Assert.Equal(3, Log.getListViewCount(Control.eBlock.Receive));
     }

@@ -117,6 +117,7 @@ namespace UC_listView_Lib_Modbus
             }
             CheckListViewItemsMaxCount(listView_Rece, 1000);
             ListViewItem listViewItem = new ListViewItem(index.ToString());
+            listViewItem.SubItems.Add(string.Format("{0:HH:mm:ss:fff}", DateTime.Now));
 
             if (bArrMsg != null)
             {
