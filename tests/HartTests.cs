@@ -120,7 +120,7 @@ public class HartTests
         Assert.Equal("", Cmd.ResponseMessage);
         Assert.Equal("", Cmd.LongAddressString);
         Assert.Equal(2, Context.Posted.Count);
-        Assert.True(Cmd.IsDataUpdate);
+        Assert.False(Cmd.IsDataUpdate);
 
         while (Context.Posted.Count > 0) Context.Posted.Dequeue()();
         Assert.Equal("0x0000 => OK", Cmd.ResponseMessage);

@@ -155,15 +155,17 @@ namespace HARTLIB.HART
             this.Packet.UpdatePacket(Packet);
             Response1 = (byte)this.Packet.Response1;
             Response2 = (byte)this.Packet.Response2;
-            // With a context the message and colour are set through Post, so property-changed
-            // events fire on the context's thread, for example a UI thread. They run later, after
-            // this method has returned.
+            // With a context the message and colour are built here, from this reply, and set
+            // through Post, so property-changed events fire on the context's thread, for example a
+            // UI thread. They run later, after this method has returned.
             if (context != null)
             {
+                string msg = GetRsponseMsg();
+                Color msgcolor = GetRsponseColor();
                 context.Post(obj =>
                 {
-                    ResponseMessage = GetRsponseMsg();
-                    ResponseColor = GetRsponseColor();
+                    ResponseMessage = msg;
+                    ResponseColor = msgcolor;
                 }, null);
             }
             else
@@ -189,10 +191,12 @@ namespace HARTLIB.HART
             {
                 if (context != null)
                 {
+                    string msg = GetRsponseMsg();
+                    Color msgcolor = GetRsponseColor();
                     context.Post(obj =>
                     {
-                        ResponseMessage = GetRsponseMsg();
-                        ResponseColor = GetRsponseColor();
+                        ResponseMessage = msg;
+                        ResponseColor = msgcolor;
                     }, null);
                 }
                 else
@@ -369,7 +373,7 @@ namespace HARTLIB.HART
         /// Looks up a code from 8 to 15 or 28 for the given command. Text ending in (W) marks a
         /// warning and text ending in (E) marks an error. A command with no case here returns an
         /// empty string, while listed commands return "Undefined" for unlisted codes. Code 28 has
-        /// no entry under any command, so it gives "Undefined" or an empty string.
+        /// an entry only under command 65.
         /// </summary>
         private string Get_MMStr(byte CmdNo, byte CmdMMCode)
         {
@@ -483,7 +487,7 @@ namespace HARTLIB.HART
                     }
                     break;
 
-                // Commands 35 and 65 share codes 8 to 14, and command 65 adds code 15.
+                // Commands 35 and 65 share codes 8 to 14, and command 65 adds codes 15 and 28.
                 case 35:
                     switch (CmdMMCode)
                     {
@@ -648,6 +652,9 @@ namespace HARTLIB.HART
                             break;
                         case 15:
                             msg = "Invalid Analog Ch. Code No. (E)";
+                            break;
+                        case 28:
+                            msg = "Invalid Range Units Code (E)";
                             break;
                         default:
                             msg = "Undefined";
