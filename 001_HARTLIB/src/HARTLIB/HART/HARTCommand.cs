@@ -153,8 +153,8 @@ namespace HARTLIB.HART
         public void UpdateData(byte[] Packet, SynchronizationContext context = null)
         {
             this.Packet.UpdatePacket(Packet);
-            Response1 = (byte)this.Packet.Response1;
-            Response2 = (byte)this.Packet.Response2;
+            Response1 = this.Packet.Response1;
+            Response2 = this.Packet.Response2;
             // With a context the message and colour are built here, from this reply, and set
             // through Post, so property-changed events fire on the context's thread, for example a
             // UI thread. They run later, after this method has returned.
@@ -183,8 +183,8 @@ namespace HARTLIB.HART
         public void UpdateData(HARTPacket Packet, SynchronizationContext context = null)
         {
             this.Packet.UpdatePacket(Packet);
-            Response1 = (byte)this.Packet.Response1;
-            Response2 = (byte)this.Packet.Response2;
+            Response1 = this.Packet.Response1;
+            Response2 = this.Packet.Response2;
             // IsDataUpdate is checked before PacketAnalyze runs, so a change in subclass data from
             // this same packet does not trigger a message refresh until the next update.
             if (IsDataUpdate)
