@@ -11,8 +11,7 @@ public class HartTests
 {
     static byte[] Hex(string Text) => Text.Split(' ').Select(h => Convert.ToByte(h, 16)).ToArray();
 
-    // The frames of the HARTPacket issue: a command 0 reply in a short and a long frame, and a
-    // communication error.
+    // A command 0 reply in a short and a long frame, and a communication error.
     static readonly byte[] Cmd0Reply = Hex("FF FF FF FF FF 06 80 00 0E 00 00 FE 26 06 05 05 01 03 08 00 12 34 56 2C");
     static readonly byte[] Cmd0LongReply = Hex("FF FF FF FF FF 86 26 06 12 34 56 00 0E 00 40 FE 26 06 05 05 01 03 08 00 12 34 56 3C");
     static readonly byte[] FramingErr = Hex("FF FF FF 06 80 00 02 90 00 14");

@@ -824,8 +824,8 @@ namespace HARTLIB.HART
 
         /// <summary>
         /// Looks up command-specific codes outside 8 to 15 and 28, such as 17 to 19, 29 and 33 to
-        /// 36. It always returns text, with "Undefined" as the fallback. The "DR" texts are kept as
-        /// they stand.
+        /// 36. It always returns text, with "Undefined" as the fallback. "DR" stands for delayed
+        /// response.
         /// </summary>
         private string Get_OtherResCodeStr(byte CmdNo, byte CmdMMCode)
         {

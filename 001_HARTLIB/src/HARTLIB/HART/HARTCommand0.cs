@@ -11,7 +11,8 @@ namespace HARTLIB.HART
     public class HARTCommand0:HARTCommand
     {
         /// <summary>
-        /// Fixed byte table kept as it stands.
+        /// A command 0 reply frame with 17 data bytes, whose long address bytes are all 0xFF.
+        /// Nothing in this class reads it.
         /// </summary>
         private static readonly byte[] DefaultPacket = { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x06, 0x80, 0x00, 0x13, 0x00, 0x00, 0xFE, 0xFF, 0xFF, 0x07, 0x06, 0x02, 0x0B, 0x08, 0x02, 0xFF, 0xFF, 0xFF, 0x05, 0x0B, 0x00, 0x0A, 0x00, 0x07 };
         /// <summary>
@@ -22,8 +23,8 @@ namespace HARTLIB.HART
         private static readonly byte[] LongAddressIndex = { 11, 10, 9, 2, 1 };
 
         /// <summary>
-        /// Starts with every bit set, so any address that is read counts as a change. Bits 2 in the
-        /// change mask belong to this property.
+        /// Starts with every bit set, so any address that is read counts as a change. Bit 2 of the
+        /// change mask belongs to this property.
         /// </summary>
         private Union64 longAddress = new Union64(0xFFFFFFFFFFFFFFFF);
         private string longaddressstring = "";
