@@ -287,7 +287,7 @@ namespace UC_listView_Lib_Modbus
                 try
                 {
                     int items_cnt = listView_Send.SelectedItems[0].SubItems.Count;
-                    String idx = listView_Send.SelectedItems[0].SubItems[0].Text.ToString();
+                    String idx = listView_Send.SelectedItems[0].SubItems[0].Text;
                     string payload = "";
                     // Starts at index 2 to skip the No. and Time cells. Each copied cell is
                     // followed by a space.
@@ -315,7 +315,7 @@ namespace UC_listView_Lib_Modbus
                 try
                 {
                     int items_cnt = listView_Rece.SelectedItems[0].SubItems.Count;
-                    String idx = listView_Rece.SelectedItems[0].SubItems[0].Text.ToString();
+                    String idx = listView_Rece.SelectedItems[0].SubItems[0].Text;
                     string payload = "";
                     for (int i = 2; i < items_cnt; i++)
                     {
